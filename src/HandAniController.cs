@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/*
+* Description : This script controls the animator component which is responsible for playing animations for hands.
+*/
+
+[AddComponentMenu("BoneCracker Games/Realistic Car Controller/Misc/Animator Controller")]
+public class HandAniController : MonoBehaviour {
+
+	LineCarControl carController;
+	public float steerInput, directionInput; float gearInput; bool b;
+	public Animator animator; string driverSteeringParameter = "steer", driverShiftingGearParameter = "shiftgear";
+
+	void Awake(){
+
+		animator =(GetComponentInChildren<Animator>());
+		carController = GetComponent<LineCarControl>();
+
+	}
+
+	void Update () {
+
+		steerInput = Mathf.Lerp (steerInput, carController.steerInput, Time.deltaTime * 5f);
+		animator.SetFloat(driverSteeringParameter, steerInput);
+
+		if(b){
+
+			gearInput -= Time.deltaTime;
+			
+			if(gearInput < 0.75f){
+				
+				animator.SetBool(driverShiftingGearParameter, false);
+				b = false;
+				carController.changeGearing = true;
+				SoundManager.Instance.PlayAudio("gear");
+			}
+			
+		}
+
+	}
+
+	public void ChangeGear(){
+
+			animator.SetBool(driverShiftingGearParameter, true);
+			gearInput = 1.0f;
+			b = true;
+
+	}
+
+}
