@@ -204,6 +204,8 @@ public class CarControllerLineLc : MonoBehaviour
 
 
         maxSpeedFromAcc = CarManagerLc.Instance().CurrentCar.CurrentMaxSpeed;
+        // Set before the first move step so scripts that read maxSpeed in their Start (PointLc) get it.
+        maxSpeed = maxSpeedFromAcc;
         brakeTorque = CarManagerLc.Instance().CurrentCar.CurrentBrake;
         engineTorque = CarManagerLc.Instance().CurrentCar.CurrentAcc;
         maxFuelSpeedUpAccTime = CarManagerLc.Instance().CurrentCar.CurrentFuel;
@@ -993,7 +995,11 @@ public class CarControllerLineLc : MonoBehaviour
     public void Revive()
     {
         speed = startSpeed;
-        transform.position = destroyPosition;
+        // Only a crash sets destroyPosition; after time is up the car goes on from where it is.
+        if (isDestroyed)
+        {
+            transform.position = destroyPosition;
+        }
         car.gameObject.SetActive(true);
         transform.GetComponent<BoxCollider>().enabled = true;
         carControllerAudio.enabled = true;

@@ -9,7 +9,7 @@ public class FristTs : MonoBehaviour
     void Start()
     {
         btnOk.onClick.AddListener(Close);
-        PanelBase<PauseViewPresenter>.Instance.Pause();
+        BasePanel<PauseViewPresenter>.Instance.Pause();
     }
 
     void Close()
@@ -17,9 +17,9 @@ public class FristTs : MonoBehaviour
         // Destroy is deferred, so the lines below still run.
         Destroy(gameObject);
         // Gameplay resumes only when the pause animation calls back.
-        PanelBase<PauseViewPresenter>.Instance.pauseAni.Show(() =>
+        BasePanel<PauseViewPresenter>.Instance.pauseAni.Show(() =>
         {
-            PanelBase<PauseViewPresenter>.Instance.Resume();
+            BasePanel<PauseViewPresenter>.Instance.Resume();
         });
     }
 }

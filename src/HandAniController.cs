@@ -7,14 +7,14 @@ using UnityEngine;
 [AddComponentMenu("BoneCracker Games/Realistic Car Controller/Misc/Animator Controller")]
 public class HandAniController : MonoBehaviour {
 
-	LineCarControl carController;
+	CarControllerLineLc carController;
 	public float steerInput, directionInput; float gearInput; bool b;
 	public Animator animator; string driverSteeringParameter = "steer", driverShiftingGearParameter = "shiftgear";
 
 	void Awake(){
 
 		animator =(GetComponentInChildren<Animator>());
-		carController = GetComponent<LineCarControl>();
+		carController = GetComponent<CarControllerLineLc>();
 
 	}
 
@@ -31,8 +31,8 @@ public class HandAniController : MonoBehaviour {
 				
 				animator.SetBool(driverShiftingGearParameter, false);
 				b = false;
-				carController.changeGearing = true;
-				SoundManager.Instance.PlayAudio("gear");
+				carController.isChangeGear = true;
+				GetComponent<CarControllerLineAudioLc>().PlayGearShift();
 			}
 			
 		}

@@ -11,7 +11,7 @@ public class PointLc : MonoBehaviour
         playerCar = PlayerCarsInPlayLc.Instance().playerCar;
         rotate = transform.localEulerAngles;
         // Degrees per km/h. At playerCar.maxSpeed the needle turns by |endZ| from startZ. maxSpeed
-        // is read once here, so a zero value at this point gives an infinite rate.
+        // is read once here; the car sets it in its own Start, which must run first.
         rx = Mathf.Abs(endZ) / playerCar.maxSpeed;
     }
 

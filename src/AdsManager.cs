@@ -1,0 +1,12 @@
+public class AdsManager
+{
+    public static void ShowFullAds()
+    {
+        Ads.ads.showInterstitialAd(null);
+    }
+
+    public static void SetRemoveAds(bool b)
+    {
+        Ads.bRemoveAds = b;
+    }
+}
