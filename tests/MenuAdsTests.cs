@@ -26,21 +26,21 @@ public class MenuTests
         World.New();
         Scenes.Menu();
         World.Frames(60);
-        Assert.Equal(20, World.Find("ShowCar").transform.eulerAngles.y, 1);
-        Assert.Equal(1000f / 60, World.Find("PassingCar").transform.position.z, 1);
+        Assert.Equal(20, GameObject.Find("ShowCar").transform.eulerAngles.y, 1);
+        Assert.Equal(1000f / 60, GameObject.Find("PassingCar").transform.position.z, 1);
         Color stored = PlayerPrefs.GetColor("ShowCar_color", new Color(-1, -1, -1, -1));
         Assert.Equal(new Color(0.8f, 0.1f, 0.1f), stored);
 
-        Transform podium = World.Find("Podium").transform;
+        Transform podium = GameObject.Find("Podium").transform;
         float y = podium.eulerAngles.y;
-        Host.Drag(World.Find("Turntable"), new Vector2(400, 240), new Vector2(340, 240));
+        Host.Drag(GameObject.Find("Turntable"), new Vector2(400, 240), new Vector2(340, 240));
         World.Frames(30);
         Assert.InRange(podium.eulerAngles.y - y, 15, 30);
 
         PlayerPrefs.SetColor("ShowCar_color", new Color(0, 0, 1));
         Scenes.Menu();
         World.Frames(1);
-        Assert.Equal(new Color(0, 0, 1), World.Find("ShowCar").GetComponent<CarPaintMaterialLc>().initColor);
+        Assert.Equal(new Color(0, 0, 1), GameObject.Find("ShowCar").GetComponent<CarPaintMaterialLc>().initColor);
         Assert.Single(Object.FindObjectsOfType<LoadLevelUnDestroyLc>());
     }
 }
@@ -58,7 +58,7 @@ public class AdsTests
     public void InterstitialRunsItsActionWhenTheJavaSideAnswers()
     {
         AdsScene();
-        Host.Click(World.Find("FullAds"));
+        Host.Click(GameObject.Find("FullAds"));
         Assert.Equal("asked com.lc.ads.U3dCall.showInterstitialAd()", AndroidJavaClass.calls.Last());
         Host.Frame();
         Assert.Equal("answered AdmobFullOpened", AndroidJavaClass.calls.Last());
@@ -72,7 +72,7 @@ public class AdsTests
         AdsManager.SetRemoveAds(true);
         int asked = AndroidJavaClass.calls.Count;
         AdsManager.ShowFullAds();
-        Host.Click(World.Find("FullAds"));
+        Host.Click(GameObject.Find("FullAds"));
         Assert.Equal(asked, AndroidJavaClass.calls.Count);
     }
 
@@ -82,7 +82,7 @@ public class AdsTests
         AdsScene();
         bool rewarded = false;
         GameInterface.rewardAction = () => rewarded = true;
-        Host.Click(World.Find("RewardAds"));
+        Host.Click(GameObject.Find("RewardAds"));
         Host.Frame();
         Assert.True(rewarded);
         Assert.Null(GameInterface.rewardAction);
@@ -121,7 +121,7 @@ public class AdsTests
     public void JavaCallbacksReachGameImp()
     {
         AdsScene();
-        GameObject receiver = World.Find("AndroidRecMsg");
+        GameObject receiver = GameObject.Find("AndroidRecMsg");
         var cars = CarManagerLc.Instance().cars;
         receiver.SendMessage("OwnedItemFromAndroid", GameImp.car2);
         receiver.SendMessage("OwnedItemFromAndroid", "not.sold");

@@ -5,9 +5,9 @@ using Xunit;
 
 public class PlayTests
 {
-    static void Hold(string button) => Host.Press(World.Find(button));
-    static void Let(string button) => Host.Release(World.Find(button));
-    static string HudText(string name) => World.Find(name).GetComponent<Text>().text;
+    static void Hold(string button) => Host.Press(GameObject.Find(button));
+    static void Let(string button) => Host.Release(GameObject.Find(button));
+    static string HudText(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
     [Fact]
     public void RunStartsWithTheChosenVehicleAndItsFigures()
@@ -145,10 +145,10 @@ public class PlayTests
         Assert.Equal(1, car.nearMiss);
         Assert.Equal(1, car.overtakeCount);
         Assert.Equal("+100", HudText("RightScore"));
-        Assert.Null(World.Find("LeftScore"));
-        Assert.True(World.Playing(World.Find("GameManager").transform, "NearMiss"));
+        Assert.Null(GameObject.Find("LeftScore"));
+        Assert.True(World.Playing(GameObject.Find("GameManager").transform, "NearMiss"));
         World.Frames(60);
-        Assert.Null(World.Find("RightScore"));
+        Assert.Null(GameObject.Find("RightScore"));
 
         car = World.Run(GameModeLc.No);
         car.speed = 120;
@@ -203,14 +203,14 @@ public class PlayTests
         Assert.False(car.car.gameObject.activeSelf);
         Assert.True(World.Playing(car, "Crash"));
         Assert.Equal(GameState.OVER_PANEL, GameMgrLc.GameState);
-        Assert.NotNull(World.Find("Broken"));
-        Assert.Null(World.Find("ContinueView"));
-        Assert.Null(World.Find("Speed"));
-        Assert.Equal(((int)car.score).ToString(), World.Find("Over").transform.Find("Score").GetComponent<Text>().text);
+        Assert.NotNull(GameObject.Find("Broken"));
+        Assert.Null(GameObject.Find("ContinueView"));
+        Assert.Null(GameObject.Find("Speed"));
+        Assert.Equal(((int)car.score).ToString(), GameObject.Find("Over").transform.Find("Score").GetComponent<Text>().text);
         BasePanel<OverPanel>.Instance.panelObj.SetActive(false);
         float z = car.transform.position.z;
         World.Frames(30);
-        Assert.Null(World.Find("Broken"));
+        Assert.Null(GameObject.Find("Broken"));
         Assert.Equal(z, car.transform.position.z);
     }
 
@@ -249,15 +249,15 @@ public class PlayTests
         Object.Instantiate(Resources.Load("Props/AddTime"), car.transform.position + new Vector3(0, 0, 2), Quaternion.identity);
         World.Frames(2);
         Assert.True(car.isAddTime);
-        Assert.NotNull(World.Find("AddTime"));
-        Transform manager = World.Find("GameManager").transform;
+        Assert.NotNull(GameObject.Find("AddTime"));
+        Transform manager = GameObject.Find("GameManager").transform;
         Assert.True(World.Playing(manager, "ClockTicking"));
         float before = car.gameModeTimerRunTime;
         World.Frames(12);
         Assert.InRange(car.gameModeTimerRunTime - before, 0.99f, 1.01f);
         World.Frames(60);
         Assert.False(car.isAddTime);
-        Assert.Null(World.Find("AddTime"));
+        Assert.Null(GameObject.Find("AddTime"));
         Assert.False(World.Playing(manager, "ClockTicking"));
 
         car.gameModeTimerRunTime = 0.01f;
@@ -266,7 +266,7 @@ public class PlayTests
         Assert.Equal(GameState.OVER_PANEL, GameMgrLc.GameState);
         Assert.False(car.car.gameObject.activeSelf);
         float z = car.transform.position.z;
-        Host.Click(World.Find("Continue"));
+        Host.Click(GameObject.Find("Continue"));
         World.Frames(2);
         Assert.Contains("answered AdmobReward", AndroidJavaClass.calls);
         Assert.Equal(GameState.PLAY_PANEL, GameMgrLc.GameState);
@@ -301,12 +301,12 @@ public class PlayTests
         Camera camera = car.GetComponentInChildren<Camera>();
         Transform container = camera.transform.parent;
         Assert.Equal("CameraBehindPos", container.parent.name);
-        Host.Click(World.Find("CameraChange"));
+        Host.Click(GameObject.Find("CameraChange"));
         Assert.Equal(CameraCarLc.Inside, GameMgrLc.Instance().game.CameraCar);
         Assert.Equal("CameraInCarPos", container.parent.name);
         World.Frames(60);
         Assert.True(Vector3.Distance(container.position, container.parent.position) < 0.1f);
-        Host.Click(World.Find("CameraChange"));
+        Host.Click(GameObject.Find("CameraChange"));
         Hold("Full");
         World.Frames(30);
         Assert.True(camera.fieldOfView > 65);
@@ -323,30 +323,30 @@ public class PlayTests
         World.New();
         Scenes.Play();
         Host.Frame();
-        Assert.NotNull(World.Find("FristTs"));
+        Assert.NotNull(GameObject.Find("FristTs"));
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(GameState.PAUSE_PANEL, GameMgrLc.GameState);
         World.Frames(600);
         Assert.Empty(AiCarsInPlayLc.Instance().aiCars);
-        Host.Click(World.Find("Ok"));
+        Host.Click(GameObject.Find("Ok"));
         World.Frames(1);
-        Assert.Null(World.Find("FristTs"));
+        Assert.Null(GameObject.Find("FristTs"));
         Assert.Equal("3", HudText("Count"));
         World.Frames(185);
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(GameState.PLAY_PANEL, GameMgrLc.GameState);
 
-        Transform manager = World.Find("GameManager").transform;
-        Host.Click(World.Find("Pause"));
+        Transform manager = GameObject.Find("GameManager").transform;
+        Host.Click(GameObject.Find("Pause"));
         Assert.Equal(0, Time.timeScale);
         Assert.False(World.Playing(manager, "ButtonClick"));
-        Host.Click(World.Find("Resume"));
+        Host.Click(GameObject.Find("Resume"));
         Assert.True(World.Playing(manager, "ButtonClick"));
         World.Frames(90);
         Assert.Equal(0, Time.timeScale);
         World.Frames(95);
         Assert.Equal(1, Time.timeScale);
-        Assert.NotNull(World.Find("Speed"));
+        Assert.NotNull(GameObject.Find("Speed"));
     }
 
     [Fact]
@@ -362,7 +362,7 @@ public class PlayTests
         Hold("Brake");
         World.Frames(1);
         Assert.True(World.Playing(car, "Skid"));
-        Host.Click(World.Find("Horn"));
+        Host.Click(GameObject.Find("Horn"));
         Assert.True(World.Playing(car, "CarHorn0"));
         Hold("Full");
         World.Frames(1);

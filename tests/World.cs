@@ -39,8 +39,6 @@ public static class World
         return PlayerCarsInPlayLc.Instance().playerCar;
     }
 
-    public static GameObject Find(string name) => GameObject.Find(name);
-
     public static void Frames(int n)
     {
         for (int i = 0; i < n; i++) Host.Frame();
