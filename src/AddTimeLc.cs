@@ -34,9 +34,9 @@ public class AddTimeLc : MonoBehaviour
 
     void Update()
     {
-        // Hides the pickup once it is more than 50 units behind the player on z, which assumes the
-        // player drives toward +z.
-        if (playerCar.transform.position.z - transform.position.z > 50)
+        // Hides the pickup once it is more than 50 units behind the player on z, in the road's
+        // direction.
+        if ((RoadManagerLc.Instance.direction ? 1 : -1) * (playerCar.transform.position.z - transform.position.z) > 50)
         {
             gameObject.SetActive(false);
         }

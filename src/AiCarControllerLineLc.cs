@@ -78,7 +78,8 @@ public class AiCarControllerLineLc : MonoBehaviour
 	
 	public void OpenLeftYellowLight()
 	{
-		leftYellowLightRoutine = StartCoroutine(OpenLeftYellowLightInterval());
+		if (leftYellowLightRoutine == null)
+			leftYellowLightRoutine = StartCoroutine(OpenLeftYellowLightInterval());
 	}
 	
 	public void CloseLeftYellowLight()
@@ -103,7 +104,8 @@ public class AiCarControllerLineLc : MonoBehaviour
 	
 	public void OpenRightYellowLight()
 	{
-		rightYellowLightRoutine = StartCoroutine(OpenRightYellowLightInterval());
+		if (rightYellowLightRoutine == null)
+			rightYellowLightRoutine = StartCoroutine(OpenRightYellowLightInterval());
 	}
 	
 	public void CloseRightYellowLight()

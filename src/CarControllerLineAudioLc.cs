@@ -142,7 +142,7 @@ public class CarControllerLineAudioLc : MonoBehaviour
 		{
 			carHorn0Clip = (Resources.Load("Audio/CarHorn0") as AudioClip);
 		}
-		PlayAudio(carHorn0Clip);
+		PlayAudio(carHorn0Clip, game.Volume);
 	}
 
 	public void PlayCarHorn1ClipAudio()
@@ -151,7 +151,7 @@ public class CarControllerLineAudioLc : MonoBehaviour
 		{
 			carHorn1Clip = (Resources.Load("Audio/CarHorn1") as AudioClip);
 		}
-		PlayAudio(carHorn1Clip);
+		PlayAudio(carHorn1Clip, game.Volume);
 	}
 
 	public void PlayEngineAudio()

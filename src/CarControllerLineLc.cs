@@ -221,10 +221,10 @@ public class CarControllerLineLc : MonoBehaviour
         Debug.Log("engineTorque:" + engineTorque);
         Debug.Log("maxFuelSpeedUpAccTime:" + maxFuelSpeedUpAccTime);
 
-        // These fixed values replace the per-car brake and acceleration read above, so the per-car
-        // values only reach the log lines.
-        brakeTorque = 8500;
-        engineTorque = 3000;
+        // The per-car brake and acceleration read above scale the torques of car 0 at level 0
+        // (8500 and 3000), so faster and upgraded cars brake and accelerate harder.
+        brakeTorque = 8500 * brakeTorque / GameDataLc.carBrake[0, 0, 2];
+        engineTorque = 3000 * engineTorque / GameDataLc.carAcc[0, 0, 2];
 
 
         rb = GetComponent<Rigidbody>();
@@ -818,7 +818,7 @@ public class CarControllerLineLc : MonoBehaviour
             isGeraUp = false;
             isChangeGear = true;
         }
-        else if (gear <= maxGears && k >= jack)
+        else if (gear < maxGears && k >= jack)
         {
             gear += 1;
             if (gear == 1) { return; }

@@ -4,10 +4,11 @@ public class LogsLc : MonoBehaviour
 {
 	public static string logstr = string.Empty;
 
-	static Rect rect = new Rect(0, 0, Screen.width, Screen.height);
+	static Rect rect;
 
 	void OnGUI()
 	{
+		rect = new Rect(0, 0, Screen.width, Screen.height);
 		GUI.Label(rect, logstr);
 	}
 

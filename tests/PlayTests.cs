@@ -25,6 +25,8 @@ public class PlayTests
         Assert.Equal("CarOK3(Clone)", car.name);
         Assert.Equal(GameDataLc.carMaxSpeed[3, 0, 2], car.maxSpeedFromAcc);
         Assert.Equal(GameDataLc.carNos[3, 0, 2], car.fuelSpeedUpAccTime, 3);
+        Assert.Equal(3000 * GameDataLc.carAcc[3, 0, 2] / GameDataLc.carAcc[0, 0, 2] / 1500, car.speedUpEngineAcc, 3);
+        Assert.Equal(8500f * GameDataLc.carBrake[3, 0, 2] / GameDataLc.carBrake[0, 0, 2] / 1500, car.speedDownBrakeAcc, 3);
         Assert.True(PlayerManagerLc.Instance().player.IsPlayed);
     }
 
@@ -259,6 +261,10 @@ public class PlayTests
         Assert.False(car.isAddTime);
         Assert.Null(GameObject.Find("AddTime"));
         Assert.False(World.Playing(manager, "ClockTicking"));
+        RoadManagerLc.Instance.direction = false;
+        var ahead = (GameObject)Object.Instantiate(Resources.Load("Props/AddTime"), car.transform.position + new Vector3(0, 0, -60), Quaternion.identity);
+        World.Frames(1);
+        Assert.True(ahead.activeSelf);
 
         car.gameModeTimerRunTime = 0.01f;
         World.Frames(2);
@@ -364,6 +370,9 @@ public class PlayTests
         Assert.True(World.Playing(car, "Skid"));
         Host.Click(GameObject.Find("Horn"));
         Assert.True(World.Playing(car, "CarHorn0"));
+        GameMgrLc.Instance().game.Volume = 0.4f;
+        Host.Click(GameObject.Find("Horn"));
+        Assert.Contains(car.GetComponentsInChildren<AudioSource>(), s => s.isPlaying && s.clip.name == "CarHorn0" && s.volume == 0.4f);
         Hold("Full");
         World.Frames(1);
         Assert.True(World.Playing(car, "FuelSpeedUp"));
