@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-// Token: 0x0200004D RID: 77
-public class InputRotate : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IDragHandler, IEventSystemHandler
+public class InputRotate : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IDragHandler
 {
-    // Token: 0x06000115 RID: 277 RVA: 0x000052EA File Offset: 0x000034EA
     private void Update()
     {
         // Eases speed toward zero by the fraction deltaTime each frame, e.g. 100 becomes about
@@ -13,7 +11,6 @@ public class InputRotate : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         this.rotateObj.transform.Rotate(Vector3.up * this.speed * Time.deltaTime);
     }
 
-    // Token: 0x06000116 RID: 278 RVA: 0x00005326 File Offset: 0x00003526
     public void OnPointerDown(PointerEventData eventData)
     {
         this.lastPos = eventData.position;
@@ -22,13 +19,11 @@ public class InputRotate : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         this.speed = 0f;
     }
 
-    // Token: 0x06000117 RID: 279 RVA: 0x00005346 File Offset: 0x00003546
     public void OnPointerUp(PointerEventData eventData)
     {
         this.up = true;
     }
 
-    // Token: 0x06000118 RID: 280 RVA: 0x00005350 File Offset: 0x00003550
     public void OnDrag(PointerEventData eventData)
     {
         float d = Vector3.Distance(eventData.position, this.lastPos);
@@ -43,18 +38,13 @@ public class InputRotate : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         this.lastPos = eventData.position;
     }
 
-    // Token: 0x04000203 RID: 515
     public Transform rotateObj;
 
-    // Token: 0x04000204 RID: 516
     public float f = 1f;
 
-    // Token: 0x04000205 RID: 517
     private bool up;
 
-    // Token: 0x04000206 RID: 518
     private Vector2 lastPos;
 
-    // Token: 0x04000207 RID: 519
     private float speed = 30f;
 }
