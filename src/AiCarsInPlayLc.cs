@@ -45,7 +45,7 @@ public class AiCarsInPlayLc
         spawnRectes = Object.FindObjectsOfType<SpawnRectLc>();
         spawnTimes = new float[spawnRectes.Length];
         spawnResetTimes = new float[spawnRectes.Length];
-        is01WayRunReverse = Random.Range(0, 2) == 0 ? true : false;
+        is01WayRunReverse = Random.Range(0, 2) == 0;
         makeAiCarXs = makeAiCarXsMaxMin[0];
         startTime = Time.time;
         // Reciprocal of longTime, so elapsed seconds times this gives a 0 to 1 ramp over 30

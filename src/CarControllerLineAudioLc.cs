@@ -59,13 +59,13 @@ public class CarControllerLineAudioLc : MonoBehaviour
 		carController = GetComponent<CarControllerLineLc>();
 		// Every source takes the game volume once here; later changes to game.Volume do not reach
 		// them.
-		audioSource = base.gameObject.AddComponent<AudioSource>();
+		audioSource = gameObject.AddComponent<AudioSource>();
 		audioSource.volume = game.Volume;
-		mocaSource = base.gameObject.AddComponent<AudioSource>();
+		mocaSource = gameObject.AddComponent<AudioSource>();
 		mocaSource.volume = game.Volume;
-		brakeSource = base.gameObject.AddComponent<AudioSource>();
+		brakeSource = gameObject.AddComponent<AudioSource>();
 		brakeSource.volume = game.Volume;
-		fuelSpeedUpSource = base.gameObject.AddComponent<AudioSource>();
+		fuelSpeedUpSource = gameObject.AddComponent<AudioSource>();
 		fuelSpeedUpSource.volume = game.Volume;
 		fuelSpeedUpSource.clip = fuelSpeedUpClip;
 		PlayEngineAudio();
@@ -101,7 +101,7 @@ public class CarControllerLineAudioLc : MonoBehaviour
 		{
 			if (mocaClip == null)
 			{
-				mocaClip = (Resources.Load("Audio/Moca") as AudioClip);
+				mocaClip = Resources.Load("Audio/Moca") as AudioClip;
 			}
 			mocaSource.loop = true;
 			mocaSource.clip = mocaClip;
@@ -140,7 +140,7 @@ public class CarControllerLineAudioLc : MonoBehaviour
 	{
 		if (carHorn0Clip == null)
 		{
-			carHorn0Clip = (Resources.Load("Audio/CarHorn0") as AudioClip);
+			carHorn0Clip = Resources.Load("Audio/CarHorn0") as AudioClip;
 		}
 		PlayAudio(carHorn0Clip, game.Volume);
 	}
@@ -149,7 +149,7 @@ public class CarControllerLineAudioLc : MonoBehaviour
 	{
 		if (carHorn1Clip == null)
 		{
-			carHorn1Clip = (Resources.Load("Audio/CarHorn1") as AudioClip);
+			carHorn1Clip = Resources.Load("Audio/CarHorn1") as AudioClip;
 		}
 		PlayAudio(carHorn1Clip, game.Volume);
 	}
@@ -237,11 +237,11 @@ public class CarControllerLineAudioLc : MonoBehaviour
 	{
 		// Each gear covers a 0.2-wide band of normalised speed: gear 2 maps 0.4..0.6 to 0..1,
 		// clamped, so speed past the band holds 1 until the gear changes.
-		float num = Mathf.InverseLerp((float)carController.gear * 0.2f, 0.2f * (float)(carController.gear + 1), carController.speed * carController.maxSpeedXs);
+		float num = Mathf.InverseLerp(carController.gear * 0.2f, 0.2f * (carController.gear + 1), carController.speed * carController.maxSpeedXs);
 		// Smoothed toward the band position at a rate of 5 per second so pitch glides instead of
 		// jumping when the gear changes.
 		m_GearFactor = Mathf.Lerp(m_GearFactor, num, Time.deltaTime * 5f);
-		float factor = (float)carController.gear / (float)carController.maxGears;
+		float factor = (float)carController.gear / carController.maxGears;
 		// Higher gears raise the floor of the rev range: with 5 gears, gear 2 gives factor 0.4 and
 		// floor 1 - 0.6 * 0.6 = 0.64.
 		float from = ULerp(0f, 1f, CurveFactor(factor));
@@ -275,7 +275,7 @@ public class CarControllerLineAudioLc : MonoBehaviour
 				return asList[i];
 			}
 		}
-		AudioSource audioSource = base.gameObject.AddComponent<AudioSource>();
+		AudioSource audioSource = gameObject.AddComponent<AudioSource>();
 		asList.Add(audioSource);
 		audioSource.clip = ac;
 		audioSource.volume = volume;

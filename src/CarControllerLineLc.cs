@@ -377,21 +377,6 @@ public class CarControllerLineLc : MonoBehaviour
         maxSpeed = maxSpeedFromAcc + maxSpeedFromFuel;
 
         steer = Mathf.Lerp(steer, steerInput, Time.deltaTime * steerSpeed);
-        float brakeAcc = gasInput - brakeInput + fuelInput;
-        // The clamped value is not used later in this method.
-        brakeAcc = Mathf.Clamp(brakeAcc, -0.25f, 0.25f);
-
-
-        float motoRotateX = 0;      
-
-        if (gasInput == 1 || (fuelInput == 1 && fuelSpeedUpAccTime > 0))
-        {
-            motoRotateX = this.bodyMotoRotationX;
-        }
-        else
-        {
-            motoRotateX = 0;
-        }
 
         // Engine and brake accelerations are in m/s², so ×3.6 turns them into km/h per second.
         // Fuel acceleration is already in km/h per second.
@@ -479,8 +464,6 @@ public class CarControllerLineLc : MonoBehaviour
 
     void UpdateMotoCamera()
     {
-        Vector3 angle = Vector3.zero;
-
         if (brakeInput == 1 && speed > 35)
         {
             carCameraXAngle = 3;
@@ -499,8 +482,6 @@ public class CarControllerLineLc : MonoBehaviour
         {
             carControllerAudio.StopBrake();
         }
-        angle = Vector3.zero;
-        angle.x = carCameraXAngle;
 
         carCameraContainer.localPosition = Vector3.Lerp(carCameraContainer.localPosition, Vector3.zero, cameraMoveSpeed * Time.deltaTime);
         carCameraContainer.localRotation = Quaternion.Lerp(carCameraContainer.localRotation, Quaternion.Euler(Vector3.zero), cameraMoveSpeed * Time.deltaTime);
@@ -620,9 +601,6 @@ public class CarControllerLineLc : MonoBehaviour
     void UpdateCamera()
     {
         Vector3 angle = Vector3.zero;
-        // The line below works because the zero vector is reused as a position offset before it
-        // becomes an Euler angle target.
-        angle.x = angle.y = 0;
 
         if (gasInput == 1 || (fuelInput == 1 && fuelSpeedUpAccTime > 0))
         {
@@ -844,7 +822,6 @@ public class CarControllerLineLc : MonoBehaviour
                 PlayGearShiftDelay();
                 changeGearTime = 0;
                 isChangeGear = false;
-                gear = gear;
                 SetCarConfig(gear);
             }
         }

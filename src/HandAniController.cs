@@ -13,7 +13,7 @@ public class HandAniController : MonoBehaviour {
 
 	void Awake(){
 
-		animator =(GetComponentInChildren<Animator>());
+		animator = GetComponentInChildren<Animator>();
 		carController = GetComponent<CarControllerLineLc>();
 
 	}

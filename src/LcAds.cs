@@ -111,7 +111,7 @@ public class LcAds : MonoBehaviour
 		space = 5 * xScale;
 		for (int i = 0; i<AdsWL.gameWLManager.gameWLS.Count; i++)
 		{
-			GameWL gameWL = (GameWL)AdsWL.gameWLManager.gameWLS[i];
+			GameWL gameWL = AdsWL.gameWLManager.gameWLS[i];
 			if (gameWL.adtype == 0)
 			{
 				switch (GameLc.gameState)
@@ -164,8 +164,6 @@ public class LcAds : MonoBehaviour
 
 	private void ShowAdsFullads(GameWL gamewl)
 	{
-		FileManager fileManager = new FileManager();
-		
 		Texture2D tmp = null;
 		if (gamewl.texture == null)
 		{
@@ -205,8 +203,6 @@ public class LcAds : MonoBehaviour
 	
 	private void ShowAdsBtn(GameWL gamewl)
 	{
-		FileManager fileManager = new FileManager();
-
 			Texture2D tmp = null;
 		if (gamewl.texture == null)
 		{
@@ -248,7 +244,7 @@ public class LcAds : MonoBehaviour
 		//simply download the single png file image from remote sever
 		for (int i = 0; i<AdsWL.gameWLManager.gameWLS.Count; i++)
 		{
-			GameWL gameWL = (GameWL) AdsWL.gameWLManager.gameWLS[i];
+			GameWL gameWL = AdsWL.gameWLManager.gameWLS[i];
 			FileManager fileManager = new FileManager();
 			StartCoroutine(fileManager.DownloadFile(gameWL.img, fileManager.PathForFile(gameWL.filename)));
 		}

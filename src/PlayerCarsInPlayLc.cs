@@ -37,12 +37,12 @@ public class PlayerCarsInPlayLc
             case GameTypeLc.Car:
                 // The prefab path is built from the current car id, so Cars/CarOK{id} or
                 // Motos/Moto{id} must exist in Resources.
-                playerCar = (((GameObject.Instantiate(Resources.Load("Cars/CarOK" + CarManagerLc.Instance().CurrentCar.id), pos,
-                    RoadManagerLc.Instance.playerPos.rotation) as GameObject).transform) as Transform).GetComponent<CarControllerLineLc>();
+                playerCar = (GameObject.Instantiate(Resources.Load("Cars/CarOK" + CarManagerLc.Instance().CurrentCar.id), pos,
+                    RoadManagerLc.Instance.playerPos.rotation) as GameObject).transform.GetComponent<CarControllerLineLc>();
                 break;
             case GameTypeLc.Moto:
-                playerCar = (((GameObject.Instantiate(Resources.Load("Motos/Moto" + CarManagerLc.Instance().CurrentCar.id), pos,
-                   RoadManagerLc.Instance.playerPos.rotation) as GameObject).transform) as Transform).GetComponent<CarControllerLineLc>();
+                playerCar = (GameObject.Instantiate(Resources.Load("Motos/Moto" + CarManagerLc.Instance().CurrentCar.id), pos,
+                   RoadManagerLc.Instance.playerPos.rotation) as GameObject).transform.GetComponent<CarControllerLineLc>();
                 break;
         }
 
