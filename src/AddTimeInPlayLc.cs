@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class AddTimeInPlayLc
 {
-    public List<AddTimeLc> aiCars = new List<AddTimeLc>();
+    public List<AddTimeLc> addTimes = new List<AddTimeLc>();
     private AddTimeLc addTime;
 
     private float spawnTime;

@@ -8,9 +8,9 @@ public class AdsFromResume : MonoBehaviour {
 
 	string msg = string.Empty;
 
-	void OnApplicationPause(bool b)
+	void OnApplicationPause(bool pause)
 	{
-		if (b == false)
+		if (pause == false)
 		{
 			if (Ads.bAdShowing && bLeft)
 			{
@@ -34,12 +34,12 @@ public class AdsFromResume : MonoBehaviour {
 					bShowAdsFromResume = true;
 			}
 
-			LogsLc.Log("OnApplicationPause:" + b);
+			LogsLc.Log("OnApplicationPause:" + pause);
 		}
 		else
 		{
 			bLeft = true;
-			LogsLc.Log("OnApplicationPause:" + b);
+			LogsLc.Log("OnApplicationPause:" + pause);
 		}
     }
 }

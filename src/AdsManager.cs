@@ -5,8 +5,8 @@ public class AdsManager
         Ads.ads.showInterstitialAd(null);
     }
 
-    public static void SetRemoveAds(bool b)
+    public static void SetRemoveAds(bool removeAds)
     {
-        Ads.bRemoveAds = b;
+        Ads.bRemoveAds = removeAds;
     }
 }

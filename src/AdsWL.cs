@@ -19,7 +19,7 @@ public class AdsWL
     public static GameWLManager gameWLManager = new GameWLManager();
     public static bool bUpdateImageToBtn = false;
 
-    public void ParseWeaponsXml(string info)
+    public void ParseGamesXml(string info)
     {
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(info);
@@ -67,7 +67,7 @@ public class AdsWL
         }
         FileManager fileManager = new FileManager();
         File.WriteAllBytes(fileManager.PathForFile("WL.wat"), www.bytes);
-        ParseWeaponsXml(www.text);
+        ParseGamesXml(www.text);
         for (int i = 0; i < gameWLManager.gameWLS.Count; i++)
         {
             LcAds.lcAds.DownloadImg(gameWLManager.gameWLS[i]);

@@ -63,6 +63,6 @@ public class AndroidRecMsg : MonoBehaviour
 
 	public void OwnedItemFromAndroid(string str)
 	{
-		GameInterface.gameInterface.Owed (str);
+		GameInterface.gameInterface.Owned (str);
 	}
 }

@@ -145,10 +145,10 @@ public class BasePanel<T> : MonoBehaviour
     protected virtual void InitButton() {
         // Passing true includes inactive children, so buttons in hidden sub-panels are registered
         // too.
-        Button[] butonts = this.panelObj.transform.GetComponentsInChildren<Button>(true);
-        for (int i = 0; i < butonts.Length; i++)
+        Button[] buttons = this.panelObj.transform.GetComponentsInChildren<Button>(true);
+        for (int i = 0; i < buttons.Length; i++)
         {
-            Button tmp = butonts[i];
+            Button tmp = buttons[i];
             // tmp is declared inside the loop so each closure holds its own button.
             tmp.onClick.AddListener(delegate () { OnBtnClick(tmp.gameObject); });
             //防止同一页面存在两个相同的名称

@@ -215,21 +215,21 @@ public class CarControllerLineAudioLc : MonoBehaviour
 	private void UpdateEngineAudio()
 	{
 		CalculateRevs();
-		float num = ULerp(pitchMin, pitchMax, revs);
+		float pitch = ULerp(pitchMin, pitchMax, revs);
 		// ULerp does not clamp, so the pitch is capped here at pitchMax.
-		num = Mathf.Min(pitchMax, num);
+		pitch = Mathf.Min(pitchMax, pitch);
 		// Only full throttle of exactly 1 counts; partial gas lets the boost decay.
 		if (carController.gasInput == 1f)
 		{
 			// The throttle boost eases in and out at a rate of 10 per second rather than stepping
 			// by accPitch.
 			curAccPitch = Mathf.Lerp(curAccPitch, accPitch, Time.deltaTime * 10f);
-			audioSource.pitch = num * pitchMultiplier + curAccPitch;
+			audioSource.pitch = pitch * pitchMultiplier + curAccPitch;
 		}
 		else
 		{
 			curAccPitch = Mathf.Lerp(curAccPitch, 0f, Time.deltaTime * 10f);
-			audioSource.pitch = num * pitchMultiplier + curAccPitch;
+			audioSource.pitch = pitch * pitchMultiplier + curAccPitch;
 		}
 	}
 
@@ -237,10 +237,10 @@ public class CarControllerLineAudioLc : MonoBehaviour
 	{
 		// Each gear covers a 0.2-wide band of normalised speed: gear 2 maps 0.4..0.6 to 0..1,
 		// clamped, so speed past the band holds 1 until the gear changes.
-		float num = Mathf.InverseLerp(carController.gear * 0.2f, 0.2f * (carController.gear + 1), carController.speed * carController.maxSpeedXs);
+		float gearPosition = Mathf.InverseLerp(carController.gear * 0.2f, 0.2f * (carController.gear + 1), carController.speed * carController.maxSpeedXs);
 		// Smoothed toward the band position at a rate of 5 per second so pitch glides instead of
 		// jumping when the gear changes.
-		m_GearFactor = Mathf.Lerp(m_GearFactor, num, Time.deltaTime * 5f);
+		m_GearFactor = Mathf.Lerp(m_GearFactor, gearPosition, Time.deltaTime * 5f);
 		float factor = (float)carController.gear / carController.maxGears;
 		// Higher gears raise the floor of the rev range: with 5 gears, gear 2 gives factor 0.4 and
 		// floor 1 - 0.6 * 0.6 = 0.64.

@@ -47,7 +47,7 @@ public class CarControllerLineLc : MonoBehaviour
     [HideInInspector]
     public int gear;
     float perGearXs;
-    bool isGeraUp;
+    bool isGearUp;
     [HideInInspector]
     public bool isChangeGear;
     float changeGearTime;
@@ -254,7 +254,7 @@ public class CarControllerLineLc : MonoBehaviour
         is01WayRunReverse = AiCarsInPlayLc.Instance().is01WayRunReverse;
         gameMode = GameMgrLc.Instance().game.gameMode;
         roadXPoses = RoadManagerLc.Instance.roadXPoses;
-        // Half the spacing between the first two lane markers. CheckErrorRoedRun uses it as a
+        // Half the spacing between the first two lane markers. CheckErrorRoadRun uses it as a
         // margin past the centre markers.
         road1f4Width = Mathf.Abs((roadXPoses[1].position.x - roadXPoses[0].position.x) * 0.5f);
 
@@ -304,7 +304,7 @@ public class CarControllerLineLc : MonoBehaviour
 
         // Runs for both vehicle types after movement, so the lane check and score use this frame's
         // position and speed.
-        CheckErrorRoedRun();
+        CheckErrorRoadRun();
         UpdateScore();
     }
     #region "移动相机到InCar处"
@@ -701,7 +701,7 @@ public class CarControllerLineLc : MonoBehaviour
     /// Only the Two game mode has a wrong side of the road. The side depends on which direction
     /// lanes 0 and 1 run.
     /// </summary>
-    void CheckErrorRoedRun()
+    void CheckErrorRoadRun()
     {
         if (gameMode != GameModeLc.Two)
         {
@@ -793,14 +793,14 @@ public class CarControllerLineLc : MonoBehaviour
                 gear = 1;
             // A change into gear 1 returns early with no shift animation or sound.
             if (gear == 1) { return; }
-            isGeraUp = false;
+            isGearUp = false;
             isChangeGear = true;
         }
         else if (gear < maxGears && k >= jack)
         {
             gear += 1;
             if (gear == 1) { return; }
-            isGeraUp = true;
+            isGearUp = true;
             isChangeGear = true;
         }
     }

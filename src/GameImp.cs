@@ -54,9 +54,9 @@ public class GameImp : GameInterface
 			}	
 		}
 		
-		public override void Owed(string owedItem)
+		public override void Owned(string ownedItem)
 		{
-			switch(owedItem)
+			switch(ownedItem)
 			{
 			case vipClub:
 				PlayerManagerLc.Instance().player.IsVipClub = true;

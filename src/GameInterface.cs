@@ -24,5 +24,5 @@ public abstract class GameInterface
 
     public abstract void Pay(string payItem);
 
-    public abstract void Owed(string owedItem);
+    public abstract void Owned(string ownedItem);
 }

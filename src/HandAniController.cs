@@ -8,7 +8,7 @@ using UnityEngine;
 public class HandAniController : MonoBehaviour {
 
 	CarControllerLineLc carController;
-	public float steerInput, directionInput; float gearInput; bool b;
+	public float steerInput, directionInput; float shiftGearTime; bool isShiftingGear;
 	public Animator animator; string driverSteeringParameter = "steer", driverShiftingGearParameter = "shiftgear";
 
 	void Awake(){
@@ -23,14 +23,14 @@ public class HandAniController : MonoBehaviour {
 		steerInput = Mathf.Lerp (steerInput, carController.steerInput, Time.deltaTime * 5f);
 		animator.SetFloat(driverSteeringParameter, steerInput);
 
-		if(b){
+		if(isShiftingGear){
 
-			gearInput -= Time.deltaTime;
+			shiftGearTime -= Time.deltaTime;
 			
-			if(gearInput < 0.75f){
+			if(shiftGearTime < 0.75f){
 				
 				animator.SetBool(driverShiftingGearParameter, false);
-				b = false;
+				isShiftingGear = false;
 				carController.isChangeGear = true;
 				GetComponent<CarControllerLineAudioLc>().PlayGearShift();
 			}
@@ -42,8 +42,8 @@ public class HandAniController : MonoBehaviour {
 	public void ChangeGear(){
 
 			animator.SetBool(driverShiftingGearParameter, true);
-			gearInput = 1.0f;
-			b = true;
+			shiftGearTime = 1.0f;
+			isShiftingGear = true;
 
 	}
 

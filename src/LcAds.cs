@@ -37,7 +37,7 @@ public class LcAds : MonoBehaviour
 		try {
 						byte[] raw = fileManager.ReadFile (fileManager.PathForFile ("WL.wat"));
 						string info = System.Text.Encoding.Default.GetString (raw);
-						adsWL.ParseWeaponsXml (info);
+						adsWL.ParseGamesXml (info);
 						AdsWL.gameWLManager.loadTextures();
 				
 			

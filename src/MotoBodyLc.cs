@@ -3,7 +3,7 @@ using UnityEngine;
 public class MotoBodyLc : MonoBehaviour
 {
     private CarControllerLineLc playerCar;
-    private Vector3 orginalEuler;
+    private Vector3 originalEuler;
     private Vector3 tmpEuler;
     private float leanValue = 3f;
     private float accelInput;
@@ -12,7 +12,7 @@ public class MotoBodyLc : MonoBehaviour
     void Start()
     {
         playerCar = PlayerCarsInPlayLc.Instance().playerCar;
-        tmpEuler = orginalEuler = transform.localEulerAngles;
+        tmpEuler = originalEuler = transform.localEulerAngles;
         game = GameMgrLc.Instance().game;
     }
 
@@ -20,7 +20,7 @@ public class MotoBodyLc : MonoBehaviour
     {
         // With leanValue 3, full right steer (steer 1) tilts the body 3 degrees below its starting
         // z.
-        float lerpZ = orginalEuler.z - leanValue * playerCar.steer;
+        float lerpZ = originalEuler.z - leanValue * playerCar.steer;
         // Sensitivity scales the lean rate; at 60 fps and sensitivity 1 the blend is about 5/60,
         // roughly 8% of the gap per frame.
         tmpEuler.z = Mathf.Lerp(tmpEuler.z, lerpZ, leanSpeed * Time.deltaTime * game.Sensitivity);

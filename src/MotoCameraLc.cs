@@ -3,7 +3,7 @@ using UnityEngine;
 public class MotoCameraLc : MonoBehaviour
 {
     private CarControllerLineLc playerCar;
-    private Vector3 orginalEuler;
+    private Vector3 originalEuler;
     private float rotationY = 15;
     private float rotationZ = 10;
     private float carCameraXAngle = 5;
@@ -11,7 +11,7 @@ public class MotoCameraLc : MonoBehaviour
     void Start()
     {
         playerCar = PlayerCarsInPlayLc.Instance().playerCar;
-        orginalEuler = transform.localEulerAngles;
+        originalEuler = transform.localEulerAngles;
         rotationY = playerCar.bodyMotoRotationY;
     }
 
@@ -28,15 +28,15 @@ public class MotoCameraLc : MonoBehaviour
             carCameraXAngle = 0;
         }
         // Starts from the stored start angles each frame, so offsets never accumulate.
-        Vector3 tmpEuler = orginalEuler;
+        Vector3 tmpEuler = originalEuler;
         tmpEuler.x += carCameraXAngle;
         tmpEuler.z += rotationZ * playerCar.steerInput;
-        Quaternion targeRotation = Quaternion.Euler(tmpEuler);
+        Quaternion targetRotation = Quaternion.Euler(tmpEuler);
         // Blends raw quaternion components, not angles, and leaves y and w from the target, so the
         // result is not renormalised.
-        targeRotation.x = Mathf.Lerp(transform.localRotation.x, targeRotation.x, Time.deltaTime * carCameraXAngleSpeed);
-        targeRotation.z = Mathf.Lerp(transform.localRotation.z, targeRotation.z, Time.deltaTime * 5);
+        targetRotation.x = Mathf.Lerp(transform.localRotation.x, targetRotation.x, Time.deltaTime * carCameraXAngleSpeed);
+        targetRotation.z = Mathf.Lerp(transform.localRotation.z, targetRotation.z, Time.deltaTime * 5);
 
-        transform.localRotation = targeRotation;
+        transform.localRotation = targetRotation;
     }
 }

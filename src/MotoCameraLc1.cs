@@ -5,9 +5,9 @@ public class MotoCameraLc1 : MonoBehaviour
     private CarControllerLineLc playerCar;
     private float accelInput;
     private Transform motoHead;
-    private Vector3 orginalEuler;
+    private Vector3 originalEuler;
     private Vector3 tmpEuler;
-    private Quaternion orginalRotation;
+    private Quaternion originalRotation;
     private float leanZValue = 8f;
     private float leanSpeed = 5;
     private float leanYValue = 20f;
@@ -20,9 +20,9 @@ public class MotoCameraLc1 : MonoBehaviour
     void Start()
     {
         playerCar = PlayerCarsInPlayLc.Instance().playerCar;
-        orginalEuler = transform.localEulerAngles;
-        tmpEuler = orginalEuler;
-        orginalRotation = transform.rotation;
+        originalEuler = transform.localEulerAngles;
+        tmpEuler = originalEuler;
+        originalRotation = transform.rotation;
         game = GameMgrLc.Instance().game;
     }
 
@@ -30,8 +30,8 @@ public class MotoCameraLc1 : MonoBehaviour
     {
         // Full steer turns the camera 20 degrees in y and 8 in z, the same sign as the input,
         // unlike the body lean.
-        float lerpY = orginalEuler.y + leanYValue * playerCar.steerInput;
-        float lerpZ = orginalEuler.z + leanZValue * playerCar.steerInput;
+        float lerpY = originalEuler.y + leanYValue * playerCar.steerInput;
+        float lerpZ = originalEuler.z + leanZValue * playerCar.steerInput;
         // Lerping Euler angles directly can swing the long way if a start angle sits near the
         // 0/360 wrap.
         tmpEuler.z = Mathf.Lerp(tmpEuler.z, lerpZ, leanSpeed * Time.deltaTime * game.Sensitivity);
@@ -46,7 +46,7 @@ public class MotoCameraLc1 : MonoBehaviour
             carCameraXAngle = 0;
         }
         // Pitch blend ignores Sensitivity, so it eases at a fixed rate of 5 per second.
-        tmpEuler.x = Mathf.Lerp(tmpEuler.x, orginalEuler.x + carCameraXAngle, carCameraXAngleSpeed * Time.deltaTime);
+        tmpEuler.x = Mathf.Lerp(tmpEuler.x, originalEuler.x + carCameraXAngle, carCameraXAngleSpeed * Time.deltaTime);
         transform.localRotation = Quaternion.Euler(tmpEuler);
     }
 }

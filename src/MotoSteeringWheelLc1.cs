@@ -3,8 +3,8 @@ using UnityEngine;
 public class MotoSteeringWheelLc1 : MonoBehaviour
 {
     private CarControllerLineLc playerCar;
-    private Quaternion orginalRotation;
-    private Vector3 orginalEuler;
+    private Quaternion originalRotation;
+    private Vector3 originalEuler;
     private float accelInput;
     private GamesLc game;
     private Vector3 tmpEuler;
@@ -15,8 +15,8 @@ public class MotoSteeringWheelLc1 : MonoBehaviour
     {
         playerCar = PlayerCarsInPlayLc.Instance().playerCar;
         // Stored but not read by Update; only the Euler copies drive the rotation.
-        orginalRotation = transform.localRotation;
-        orginalEuler = transform.localEulerAngles;
+        originalRotation = transform.localRotation;
+        originalEuler = transform.localEulerAngles;
         tmpEuler = transform.localEulerAngles;
         game = GameMgrLc.Instance().game;
     }
@@ -24,7 +24,7 @@ public class MotoSteeringWheelLc1 : MonoBehaviour
     void Update()
     {
         // Full steer turns the bars 20 degrees in y; Sensitivity speeds or slows the turn.
-        float lerpV = orginalEuler.y + leanValue * playerCar.steerInput;
+        float lerpV = originalEuler.y + leanValue * playerCar.steerInput;
         tmpEuler.y = Mathf.Lerp(tmpEuler.y, lerpV, leanSpeed * Time.deltaTime * game.Sensitivity);
         // Rebuilt from Euler angles each frame, so only y differs from the start pose.
         transform.localRotation = Quaternion.Euler(tmpEuler);

@@ -16,7 +16,7 @@ public class PlayTests
         CarManagerLc cars = CarManagerLc.Instance();
         cars.CurrentCar = cars.cars[3];
         Assert.Equal(0, cars.CurrentCar.id);
-        new GameImp().Owed(GameImp.car3);
+        new GameImp().Owned(GameImp.car3);
         cars.CurrentCar = cars.cars[3];
         GameMgrLc.gameType = GameTypeLc.Car;
         Scenes.Play();
