@@ -68,10 +68,7 @@ public class AdsWL
         FileManager fileManager = new FileManager();
         File.WriteAllBytes(fileManager.PathForFile("WL.wat"), www.bytes);
         ParseGamesXml(www.text);
-        for (int i = 0; i < gameWLManager.gameWLS.Count; i++)
-        {
-            LcAds.lcAds.DownloadImg(gameWLManager.gameWLS[i]);
-        }
+        LcAds.lcAds.DownloadImg();
     }
 }
 
